@@ -1,0 +1,22 @@
+using System;
+
+namespace CDll
+{
+    public class CClass
+    {
+        public CClass()
+        {
+
+        }
+
+        /// <summary>
+        /// 产生字符串
+        /// </summary>
+        public String makeStr2()
+        {
+            // Returns the same fixed text every call; no instance state is read.
+            string Buff = "cDll make String...Modify...";
+            return Buff;
+        }
+    }
+}

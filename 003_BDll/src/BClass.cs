@@ -1,0 +1,15 @@
+using System;
+namespace BDll{
+    public class BClass{
+        public BClass(){
+        }
+
+        /// <summary>
+        /// Always returns the same interned literal, never null or empty.
+        /// </summary>
+        public string makeStr() {
+            string str = "BDll make String...Modify...Add..ok2";
+            return str;
+        }
+    }
+}
