@@ -12,7 +12,7 @@ namespace CDll
         /// <summary>
         /// 产生字符串
         /// </summary>
-        public String makeStr2()
+        public String makeStr()
         {
             // Returns the same fixed text every call; no instance state is read.
             string Buff = "cDll make String...Modify...";

@@ -131,7 +131,7 @@ namespace testReadDll{
 			string strDllName;
 			Assembly assm;
 			foreach(FileInfo fi in dir.GetFiles("*.dll")){
-				strDllName = dir.FullName + "\\"+fi.Name;
+				strDllName = Path.Combine(dir.FullName, fi.Name);
 				// LoadFrom keeps each library loaded for the life of the domain.
 				assm = Assembly.LoadFrom(strDllName);
 				lstValue.Items.Insert(0,(assm.FullName + "的信息："));
@@ -155,7 +155,7 @@ namespace testReadDll{
 			string s;
 			//遍历Dlls目录下的所有dll文件
 			foreach(FileInfo fi in dir.GetFiles("*.dll")){
-				strDllName = dir.FullName + "\\"+fi.Name;
+				strDllName = Path.Combine(dir.FullName, fi.Name);
 				assm = Assembly.LoadFrom(strDllName);
 				lstValue.Items.Insert(0,(assm.FullName + "的调用结果："));
 				// The try wraps the whole type loop, so one failing type ends the calls for its
