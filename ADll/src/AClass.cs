@@ -14,8 +14,7 @@ namespace ADll
         /// </summary>
         public string makeStr()
         {
-            string str = "ADll make String...";
-            return str;
+            return "ADll make String...";
         }
     }
 }

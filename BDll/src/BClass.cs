@@ -8,8 +8,7 @@ namespace BDll{
         /// Always returns the same interned literal, never null or empty.
         /// </summary>
         public string makeStr() {
-            string str = "BDll make String...Modify...Add..ok2";
-            return str;
+            return "BDll make String...Modify...Add..ok2";
         }
     }
 }

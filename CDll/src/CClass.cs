@@ -15,8 +15,7 @@ namespace CDll
         public String makeStr()
         {
             // Returns the same fixed text every call; no instance state is read.
-            string Buff = "cDll make String...Modify...";
-            return Buff;
+            return "cDll make String...Modify...";
         }
     }
 }
